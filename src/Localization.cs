@@ -132,7 +132,7 @@ public class Localization
 			locas["English"]["Screen_GameOver_YourDreams"] = "Your sweet dreams:";
 
 			locas["English"]["Screen_GameOver_Score0"] = "Close to a nightmare";
-			locas["English"]["Screen_GameOver_Score03"] = "You can't fall asleep like this";
+			locas["English"]["Screen_GameOver_Score3"] = "You can't fall asleep like this";
 			locas["English"]["Screen_GameOver_Score10"] = "Not enough to rest well";
 			locas["English"]["Screen_GameOver_Score15"] = "Enough for a short night";
 			locas["English"]["Screen_GameOver_Score20"] = "It will make it";
@@ -181,7 +181,7 @@ public class Localization
 			locas["German"]["Note_Google_Login_Achievements"] = "Errungenschaften erfordern Login";
 			locas["German"]["Note_Google_Login_Leaderboard"] = "Siegerlieste erfordert Login";
 
-			locas["German"]["Note_InternetRequired"] = "Internetverbindung erforderlich";
+			locas["German"]["Note_Internet_Required"] = "Internetverbindung erforderlich";
 		}
 
 		//greeting card
@@ -264,7 +264,7 @@ public class Localization
 			locas["Dutch"]["Note_Google_Login_Achievements"] = "Log in om achievements te zien";
 			locas["Dutch"]["Note_Google_Login_Leaderboard"] = "Log in om highscores te zien";
 
-			locas["Dutch"]["Note_InternetRequired"] = "Internet vereist";
+			locas["Dutch"]["Note_Internet_Required"] = "Internet vereist";
 		}
 
 		//greeting card
@@ -346,7 +346,7 @@ public class Localization
 			locas["Spanish"]["Note_Google_Login_Achievements"] = "Inicia sesión para ver los archivos";
 			locas["Spanish"]["Note_Google_Login_Leaderboard"] = "Inicia sesión para ver las puntuaciones";
 
-			locas["Spanish"]["Note_InternetRequired"] = "Se necesita internet";
+			locas["Spanish"]["Note_Internet_Required"] = "Se necesita internet";
 		}
 
 		//greeting card
@@ -448,7 +448,7 @@ public class Localization
 			locas["Portuguese"]["Screen_GameOver_YourDreams"] = "Os teus melhores sonhos:";
 
 			locas["Portuguese"]["Screen_GameOver_Score0"] = "Quase um pesadelo";
-			locas["Portuguese"]["Screen_GameOver_Score03"] = "Não podes adormecer assim";
+			locas["Portuguese"]["Screen_GameOver_Score3"] = "Não podes adormecer assim";
 			locas["Portuguese"]["Screen_GameOver_Score10"] = "Não chega para um bom descanso";
 			locas["Portuguese"]["Screen_GameOver_Score15"] = "É suficiente para uma noite curta";
 			locas["Portuguese"]["Screen_GameOver_Score20"] = "Terá de servir";
