@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Starts the player's scene as a fresh process would: a new data folder unless one is given, the
-/// given UI culture, Localization not yet built. Keeps what Debug.Log writes.
+/// given UI culture, Localization not yet built, no static event handlers left. Keeps what Debug.Log writes.
 /// </summary>
 public class Game
 {
@@ -30,6 +30,9 @@ public class Game
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		typeof(Localization).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		foreach (var type in typeof(Main).Assembly.GetTypes())
+			foreach (var field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
+				if (typeof(System.Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
 		UnityEngine.Random.InitState(1);
 		player = new Player(TextWriter.Null);
 	}
