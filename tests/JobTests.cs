@@ -195,6 +195,7 @@ public class JobTests
 		var shown = game.Do("tap Play", "wait 3.6", Save, "wait 20");
 		Assert.Contains("Greetings [Greeting Card]", shown);
 		Assert.Contains("Best: 1", shown);
+		Assert.Contains("NewRecord [newRecord]", shown);
 		Assert.Equal(9999, PlayerPrefs.GetInt("FEAIQAQ"));
 		shown = game.Do("tap Greetings");
 		Assert.Contains("EnterName: <Enter name>", shown);

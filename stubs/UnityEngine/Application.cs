@@ -8,7 +8,7 @@ using System.Net.NetworkInformation;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Menu, Return, Space }
+	public enum KeyCode { None, Escape, Menu }
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 

@@ -1,9 +1,7 @@
 // Stand-in for Unity's object model: Object, GameObject, Component, Behaviour, MonoBehaviour and
 // Transform. Not the engine; it does what the game's scripts and the player need of it.
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -54,12 +52,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return PlayerLoop.Clone((GameObject)original, null);
+			return PlayerLoop.Clone((GameObject)original);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var clone = PlayerLoop.Clone((GameObject)original, null);
+			var clone = PlayerLoop.Clone((GameObject)original);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			return clone;
@@ -86,8 +84,6 @@ namespace UnityEngine
 		internal bool inScene;
 
 		public Transform transform { get; private set; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{

@@ -207,7 +207,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Clones the whole tree and points each reference into the original tree at its clone.
 		/// </summary>
-		internal static GameObject Clone(GameObject original, Transform parent)
+		internal static GameObject Clone(GameObject original)
 		{
 			var map = new Dictionary<Object, Object>();
 			var root = CloneTree(original, map);
