@@ -70,19 +70,10 @@ namespace UnityEngine
 		internal void Tick()
 		{
 			if (playing == null) return;
-			var clip = playing;
 			var from = clipTime;
 			clipTime += Time.deltaTime;
-			foreach (var evt in clip.events)
+			foreach (var evt in playing.events.ToArray())
 				if (evt.time >= from && evt.time < clipTime) gameObject.SendMessage(evt.functionName);
-			if (playing == clip && clipTime > LastEventTime(clip)) playing = null;
-		}
-
-		static float LastEventTime(AnimationClip clip)
-		{
-			var last = 0f;
-			foreach (var evt in clip.events) last = System.Math.Max(last, evt.time);
-			return last;
 		}
 
 		internal override void OnCloned()
