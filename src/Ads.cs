@@ -105,13 +105,12 @@ public class Ads : MonoBehaviour {
     if (fullScreenRequested) {
       return;
     }
-    // Set before the call, so a throwing request stays marked as requested until a close or fail
-    // callback clears it.
+    // Set before the call; a throwing request clears it again.
     fullScreenRequested = true;
     try {
       plugin.RequestInterstitial();
     } catch (Exception e) {
-
+      fullScreenRequested = false;
     }
   }
 
@@ -328,6 +327,7 @@ public class Ads : MonoBehaviour {
     // Wall-clock time of the last finished video, whether it was shown or skipped.
     lastAd = System.DateTime.Now;
     videoClosed = Time.time;
+    displayVideo = videoRequested = false;
     if (continueDeal) {
       continueDeal = false;
       GameController.Instance.ContinueGame(true);

@@ -275,7 +275,7 @@ public class GameController : MonoBehaviour
 			if (sheepSaveTotal == 1000) Google.Instance.UnlockAchievement("ACHIEVEMENT_ID_TOTAL_1000"); 
 		}
 
-
+		CheckGameOver();
 		CheckObsticalSet();
 	}
 

@@ -151,14 +151,12 @@ public class Google : MonoBehaviour {
     } else if (openAchievementsRequest) {
       OpenAchievement();
     }
+    openLeaderboardRequest = openAchievementsRequest = false;
   }
 
   public void SendScore(int score) {
     if (isActive == false) {
       return;
-    }
-    if (IsSignedIn == false) {
-      SignIn();
     }
     // Holds the score awaiting confirmation. EndSendScore marks the best as sent only when the
     // confirmed score equals bestScore.

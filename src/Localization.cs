@@ -414,7 +414,17 @@ public class Localization
 
 		//title
 		{
+			//menu buttons
+			locas["Portuguese"]["Btn_Play"] = "Jogar";
+			locas["Portuguese"]["Btn_Leaderboard"] = "Pontuação";
+			locas["Portuguese"]["Btn_Achievements"] = "Conquistas";
+			locas["Portuguese"]["Btn_Exit"] = "Sair";
+
 			//loading note
+			locas["Portuguese"]["Note_Welcome"] = "Bem-vindo";
+			locas["Portuguese"]["Note_Google_Login_Success"] = "Sessão iniciada";
+			locas["Portuguese"]["Note_Google_Login_Denied"] = "Início de sessão recusado";
+			locas["Portuguese"]["Note_Google_Login_Failed"] = "Erro ao iniciar sessão";
 			locas["Portuguese"]["Note_Google_Login_Achievements"] = "Login para ver as Conquistas";
 			locas["Portuguese"]["Note_Google_Login_Leaderboard"] = "Login para ver a Pontuação";
 			locas["Portuguese"]["Note_Internet_Required"] = "É necessário ligação à Internet";
@@ -432,6 +442,8 @@ public class Localization
 			locas["Portuguese"]["Screen_GreetingCard_SubjectText"] = "Tudo de melhor para ti :)";
 
 			locas["Portuguese"]["Btn_GreetingCard"] = "Postal";
+			locas["Portuguese"]["Btn_Back"] = "Voltar";
+			locas["Portuguese"]["Btn_Send"] = "Enviar";
 		}
 
 		//game screen
@@ -464,6 +476,8 @@ public class Localization
 			locas["Portuguese"]["Screen_GameOver_AdToContinue_First"] = "Vê um anúncio para ganhares uma vida";
 			locas["Portuguese"]["Screen_GameOver_AdToContinue_Again"] = "Continuar outra vez não contará para a pontuação";
 
+			locas["Portuguese"]["Btn_Replay"] = "Jogar de novo";
+			locas["Portuguese"]["Btn_Menu"] = "Menu";
 			locas["Portuguese"]["Btn_Continue"] = "Continua";
 		}
 

@@ -26,12 +26,12 @@ public class Obstacle
 		var posStr = whole[2].Split('/');
 		if (posStr.Length == 1)
 		{
-			positionX = float.Parse(whole[2]);
+			positionX = float.Parse(whole[2], System.Globalization.CultureInfo.InvariantCulture);
 		}
 		else
 		{
-			positionX = float.Parse(posStr[0]);
-			positionY = float.Parse(posStr[1]);
+			positionX = float.Parse(posStr[0], System.Globalization.CultureInfo.InvariantCulture);
+			positionY = float.Parse(posStr[1], System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 	#endregion

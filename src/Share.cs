@@ -66,6 +66,7 @@ public class Share : MonoBehaviour {
 			screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 			screenTexture.Apply();
 			byte[] dataToSave = screenTexture.EncodeToJPG();
+			Destroy(screenTexture);
 			// File names have one-second resolution. Two shares in the same second get the same
 			// name, and WriteAllBytes replaces the earlier file.
 			string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".jpeg");

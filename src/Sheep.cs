@@ -146,12 +146,13 @@ public class Sheep : MonoBehaviour
 		if (delete) Destroy(gameObject);
 		else
 		{
+			Vector3 velocity = gameObject.rigidbody.velocity;
 			gameObject.rigidbody.isKinematic = true;
 			this.sheepAnimator.enabled = false;
 			foreach (Rigidbody rb in rigidbodies)
 			{
 				rb.isKinematic = false;
-				rb.velocity = new Vector3(gameObject.rigidbody.velocity.x, gameObject.rigidbody.velocity.y, gameObject.rigidbody.velocity.z);
+				rb.velocity = new Vector3(velocity.x, velocity.y, velocity.z);
 			}
 			foreach (CapsuleCollider c in colliders)
 			{

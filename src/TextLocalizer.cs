@@ -34,6 +34,12 @@ public class TextLocalizer : MonoBehaviour {
 		UpdateText();
 	}
 
+	void OnDestroy()
+	{
+		InterfaceController.InitializeElements -= InterfaceController_InitializeElements;
+		Localization.LanguageChanged -= Localization_LanguageChanged;
+	}
+
 	void Localization_LanguageChanged ()
 	{
 		UpdateText();

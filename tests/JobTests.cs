@@ -28,7 +28,9 @@ public class JobTests
 		Assert.Contains("Play [Spielen]", new Game("de-DE").Do());
 		Assert.Contains("Play [Play]", new Game("fr-FR").Do());
 		var portuguese = new Game("pt-PT");
-		Assert.Contains("Play [Missing]", portuguese.Do());
+		Assert.Contains("Play [Jogar]", portuguese.Do());
+		Assert.Contains("Exit [Sair]", portuguese.Do());
+		Assert.Equal("Missing", Localization.GetString("Btn_Unknown"));
 		Assert.Contains("Jump: Salto", portuguese.Do("tap Tutorial"));
 	}
 
@@ -253,14 +255,17 @@ public class JobTests
 	}
 
 	[Fact]
-	public void InternetNoticeShowsInGermanForItsDuration()
+	public void InternetNoticeShowsInTheDeviceLanguageForItsDuration()
 	{
-		var game = new Game("de-DE");
-		game.Do("tap Play", "wait 20");
-		Application.internetReachability = NetworkReachability.NotReachable;
-		Assert.Contains("note: Internetverbindung erforderlich", game.Do("tap Continue", "tap Watch"));
-		Assert.Contains("note: ", game.Do("wait 1.9"));
-		Assert.DoesNotContain("note: ", game.Do("wait 0.1"));
+		foreach (var notice in new[] { "nl-NL:Internet vereist", "es-ES:Se necesita internet", "de-DE:Internetverbindung erforderlich" })
+		{
+			var game = new Game(notice.Split(':')[0]);
+			game.Do("tap Play", "wait 20");
+			Application.internetReachability = NetworkReachability.NotReachable;
+			Assert.Contains("note: " + notice.Split(':')[1], game.Do("tap Continue", "tap Watch"));
+			Assert.Contains("note: ", game.Do("wait 1.9"));
+			Assert.DoesNotContain("note: ", game.Do("wait 0.1"));
+		}
 	}
 
 	[Fact]

@@ -8,8 +8,9 @@ using Xunit;
 public class ObstacleDataTests
 {
 	[Fact]
-	public void ReadsBothPositionForms()
+	public void ReadsBothPositionFormsInAnyCulture()
 	{
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
 		var set = new ObstacleSet("Rock:1:-2.5,Fence:2:4/1.5");
 		Assert.Equal("Rock", set.objects[0].prefab);
 		Assert.Equal(1, set.objects[0].state);
@@ -69,7 +70,7 @@ public class GameRuleTests
 		var bands = new Dictionary<int, string> { { 0, "Score0" }, { 2, "Score0" }, { 3, "Score3" }, { 9, "Score3" }, { 10, "Score10" },
 			{ 14, "Score10" }, { 15, "Score15" }, { 20, "Score20" }, { 25, "Score25" }, { 35, "Score35" }, { 50, "Score50" },
 			{ 75, "Score75" }, { 90, "Score90" }, { 99, "Score90" }, { 100, "Score100" }, { 101, "Score101" } };
-		foreach (var culture in new[] { "en-US", "pt-PT" })
+		foreach (var culture in new[] { "en-US", "de-DE", "nl-NL", "es-ES", "pt-PT" })
 		{
 			new Game(culture);
 			var ranking = Game.Find<GameOverScreen>().rankingText;
@@ -138,5 +139,18 @@ public class GameRuleTests
 		Assert.DoesNotContain("AdMob: interstitial shown", game.logs);
 		Ads.Instance.ShowFullScreen();
 		Assert.Contains("AdMob: interstitial shown", game.logs);
+	}
+
+	[Fact]
+	public void VideoWishedBeforeReadyPlaysOnceWhenLoaded()
+	{
+		var game = new Game();
+		game.Do();
+		Ads.Instance.ShowVideo();
+		Assert.DoesNotContain("Unity Ads: video played", game.logs);
+		game.Do("wait 0.02");
+		Assert.Contains("Unity Ads: video played", game.logs);
+		typeof(UnityAdsObj).GetMethod("OnReady", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(UnityAdsObj.Instance, null);
+		Assert.Single(game.logs.FindAll(line => line == "Unity Ads: video played"));
 	}
 }

@@ -160,9 +160,9 @@ namespace UnityEngine
 			var go = obj as GameObject;
 			if (go == null)
 			{
-				var component = (Component)obj;
-				component.destroyed = true;
-				component.gameObject.components.Remove(component);
+				var component = obj as Component;
+				Release(obj);
+				if (component != null) component.gameObject.components.Remove(component);
 				return;
 			}
 			go.transform.parent = null;
@@ -173,7 +173,7 @@ namespace UnityEngine
 		{
 			go.destroyed = true;
 			objects.Remove(go);
-			foreach (var component in go.components) component.destroyed = true;
+			foreach (var component in go.components) Release(component);
 			foreach (var child in go.transform.children) MarkDestroyed(child.gameObject);
 		}
 
@@ -181,6 +181,16 @@ namespace UnityEngine
 		/// Calls a script's method by name, whatever its access; a missing one is skipped. An
 		/// exception is logged and the frame goes on, as in Unity.
 		/// </summary>
+		/// <summary>
+		/// A behaviour that has woken gets OnDestroy first.
+		/// </summary>
+		static void Release(Object obj)
+		{
+			var behaviour = obj as MonoBehaviour;
+			if (behaviour != null && behaviour.awoken) SendMessage(behaviour, "OnDestroy", null);
+			obj.destroyed = true;
+		}
+
 		internal static void SendMessage(Component target, string method, object argument)
 		{
 			var argCount = argument == null ? 0 : 1;
