@@ -158,6 +158,9 @@ public class Google : MonoBehaviour {
     if (isActive == false) {
       return;
     }
+    if (IsSignedIn == false) {
+      SignIn();
+    }
     // Holds the score awaiting confirmation. EndSendScore marks the best as sent only when the
     // confirmed score equals bestScore.
     sendScoreRequest = score;
@@ -169,9 +172,6 @@ public class Google : MonoBehaviour {
     }
     if (isPlatformActive == false) {
       Activate();
-    }
-    if (IsSignedIn == false) {
-      SignIn();
     }
     platform.ReportScore(score, Leaderboard, (success) => {
       EndSendScore(success);
