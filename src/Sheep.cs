@@ -152,7 +152,7 @@ public class Sheep : MonoBehaviour
 			foreach (Rigidbody rb in rigidbodies)
 			{
 				rb.isKinematic = false;
-				rb.velocity = new Vector3(velocity.x, velocity.y, velocity.z);
+				rb.velocity = velocity;
 			}
 			foreach (CapsuleCollider c in colliders)
 			{

@@ -178,10 +178,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a script's method by name, whatever its access; a missing one is skipped. An
-		/// exception is logged and the frame goes on, as in Unity.
-		/// </summary>
-		/// <summary>
 		/// A behaviour that has woken gets OnDestroy first.
 		/// </summary>
 		static void Release(Object obj)
@@ -191,6 +187,10 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
+		/// <summary>
+		/// Calls a script's method by name, whatever its access; a missing one is skipped. An
+		/// exception is logged and the frame goes on, as in Unity.
+		/// </summary>
 		internal static void SendMessage(Component target, string method, object argument)
 		{
 			var argCount = argument == null ? 0 : 1;
