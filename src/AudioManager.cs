@@ -47,7 +47,7 @@ public class AudioManager : MonoBehaviour {
 
   public void Initialize() {
     // SetMute writes the value back to PlayerPrefs through SoundOn.
-    soundOn = PlayerPrefs.GetInt("mute") == 0 ? true : false; 
+    soundOn = PlayerPrefs.GetInt("mute") == 0;
     SetMute(!soundOn);
   }
 

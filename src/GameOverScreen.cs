@@ -99,7 +99,7 @@ public class GameOverScreen : BaseInterface
 
 	public void BackToMenu()
 	{
-		InterfaceController.Instance.OpenScreen("MainMenu");;
+		InterfaceController.Instance.OpenScreen("MainMenu");
 	}
 
 	/// <summary>
