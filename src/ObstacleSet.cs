@@ -18,13 +18,13 @@ public class ObstacleSet
 	/// </summary>
 	public void HandleData(string data)
 	{
-		var tmp = data.Split(',');
-		objects = new Obstacle[tmp.Length];
+		var entries = data.Split(',');
+		objects = new Obstacle[entries.Length];
 
-		for (int i = 0; i < tmp.Length; i++)
+		for (int i = 0; i < entries.Length; i++)
 		{
 			objects[i] = new Obstacle();
-			objects[i].HandleData(tmp[i]);
+			objects[i].HandleData(entries[i]);
 		}
 	}
 	#endregion
