@@ -3,11 +3,11 @@ using UnityEngine;
 namespace GoogleMobileAds.Api
 {
 	//google ads banner ad position
+	/// <summary>
+	/// The values are explicit, so reordering members keeps each number.
+	/// </summary>
 	public enum AdPosition
 	{
-		/// <summary>
-		/// The values are explicit, so reordering members keeps each number.
-		/// </summary>
 		Top = 0,
 		Bottom = 1
 	}

@@ -1,11 +1,11 @@
 namespace GoogleMobileAds.Common
 {
     // Package visible events related to an ad's lifecycle.
+    /// <summary>
+    /// The interface has no access modifier, so it is internal to its assembly.
+    /// </summary>
     interface IAdListener
     {
-        /// <summary>
-        /// The interface has no access modifier, so it is internal to its assembly.
-        /// </summary>
         void FireAdLoaded();
 
         void FireAdFailedToLoad(string message);
